@@ -8,7 +8,7 @@ internal static class MixtureProperties
 		double val = 1.0;
 		double Soln;
 
-		if (unit == "Kelvin")
+		if (unit == "English")
 		{
 			val = 1.94032033;
 			T = 5.0 / 9.0 * (T - 32.0);

@@ -7,7 +7,7 @@ internal static class WaterProperties
 	{
 		double val = 1.0;
 
-		if (unit == "Kelvin")
+		if (unit == "English")
 		{
 			val = 1.94032033;
 			T = 5.0 / 9.0 * (T - 32.0);
@@ -20,7 +20,7 @@ internal static class WaterProperties
 	{
 		double val = 1.0;
 
-		if (unit == "Kelvin")
+		if (unit == "English")
 		{
 			val = 20.88543427;
 			T = 5.0 / 9.0 * (T - 32.0);
@@ -31,7 +31,7 @@ internal static class WaterProperties
 
 	public static double EnergyIntegral(string unit, double x, double T)
 	{
-		if (unit == "Kelvin")
+		if (unit == "English")
 		{
 			T = 5.0 / 9.0 * (T - 32.0);
 		}
@@ -42,7 +42,7 @@ internal static class WaterProperties
 
 	public static double WaterDielectricConstant(string unit, double T)
 	{
-		if (unit == "Kelvin")
+		if (unit == "English")
 		{
 			T = 5.0 / 9.0 * (T - 32.0);
 		}
