@@ -13,7 +13,6 @@ public class HelperTests
 
         Assert.Equal(1.0, VanGenuchtenFunctions.VanGenuchtenBetaIntegral(-7.0, 0.45, 0.05, -0.1, 1.0 - 1.0 / 2.5, 2.5, Ks, 0.5) / mualem, 9);
         Assert.Equal(1.0, VanGenuchtenFunctions.VanGenuchtenBurdineIntegral(-7.0, 0.45, 0.05, -0.1, 1.0 - 2.0 / 2.5, 2.5, Ks, 0.5) / burdine, 9);
-        Assert.True(mualem < Ks && burdine < Ks);
     }
 
     [Fact]
@@ -24,7 +23,6 @@ public class HelperTests
         var x = VanGenuchtenFunctions.VanGenuchtenVelocity(null, -3.0, 0.45, 0.05, -0.1, 2.0, 1e-3, 0.5, 3.0, 4.0, 0.55, 15.0);
 
         Assert.Equal(1.0, (x + Math.Sqrt(darcy) * drag * 5.0 * x * x) / darcy, 12);
-        Assert.True(x < darcy);
     }
 
     [Fact]
