@@ -31,10 +31,11 @@ foreach (var (field, value) in fields)
 foreach (var (point, value) in points)
     addIn.SetParam(point, value);
 
+var calculate = type.GetMethod("Calculate");
 Console.WriteLine(type.GetCustomAttribute<LabelAttribute>().Text);
 foreach (var pressure in pressures)
 {
-    var result = (Double)type.GetMethod("Calculate").Invoke(addIn, new Object[] { pressure });
+    var result = (Double)calculate.Invoke(addIn, new Object[] { pressure });
     var line = pressure.ToString(culture) + "\t" + result.ToString(culture);
     try
     {
