@@ -47,6 +47,8 @@ public class HelperTests
 
     // 0.5 erfc(1 / sqrt(2)) = 1 - Phi(1)
     const Double UpperTailAtOne = 0.15865525393;
+    // Kosugi conductivity at the median pressure with sigma 1 and l 0.5
+    static readonly Double ConductivityAtMedian = Ks * Math.Sqrt(0.5) * UpperTailAtOne * UpperTailAtOne;
 
     [Fact]
     public void ErfcFunctionsFollowTheirBranches()
@@ -54,7 +56,7 @@ public class HelperTests
         Assert.Equal(0.455, ErfcFunctions.ErfcWaterContent(5.0, 1e-3, 0.45, 0.05, -10.0, 1.0), 12);
         Assert.Equal(0.25, ErfcFunctions.ErfcWaterContent(-10.0, 1e-3, 0.45, 0.05, -10.0, 1.0), 12);
         Assert.Equal(Ks, ErfcFunctions.ErfcConductivity(5.0, 0.45, 0.05, -10.0, 1.0, Ks, 0.5));
-        Assert.Equal(Ks * Math.Sqrt(0.5) * UpperTailAtOne * UpperTailAtOne, ErfcFunctions.ErfcConductivity(-10.0, 0.45, 0.05, -10.0, 1.0, Ks, 0.5), 15);
+        Assert.Equal(ConductivityAtMedian, ErfcFunctions.ErfcConductivity(-10.0, 0.45, 0.05, -10.0, 1.0, Ks, 0.5), 15);
     }
 
     [Fact]
@@ -82,7 +84,7 @@ public class HelperTests
         Assert.Equal(Ks, LognormalFunctions.IntegrateConductivity(5.0, 0.45, 0.05, -10.0, 1.0, -1e6, Ks, 0.5));
         // without an adsorbed part the Mualem integral is the erfc closed form
         Assert.Equal(1.0, LognormalFunctions.IntegrateConductivity(-10.0, 0.45, 0.0, -10.0, 1.0, -1e6, Ks, 0.5)
-                          / (Ks * Math.Sqrt(0.5) * UpperTailAtOne * UpperTailAtOne), 4);
+                          / ConductivityAtMedian, 4);
     }
 
     [Fact]
@@ -90,7 +92,7 @@ public class HelperTests
     {
         Assert.Equal(0.455, ConductivityModels.CompositeSaturation(5.0, 1e-3, 0.45, 0.05, -10.0, 1.0, -1e6), 12);
         Assert.Equal(SaturationAtMedian, ConductivityModels.CompositeSaturation(-10.0, 1e-3, 0.45, 0.05, -10.0, 1.0, -1e6), 12);
-        Assert.Equal(Ks * Math.Sqrt(0.5) * UpperTailAtOne * UpperTailAtOne, ConductivityModels.ConductivityTerm(-10.0, 0.45, 0.05, -10.0, 1.0, -1e6, Ks, 0.5), 15);
+        Assert.Equal(ConductivityAtMedian, ConductivityModels.ConductivityTerm(-10.0, 0.45, 0.05, -10.0, 1.0, -1e6, Ks, 0.5), 15);
         Assert.Equal(Ks, ConductivityModels.CompositeConductivity(null, 5.0, 0.4, 0.45, 0.05, -10.0, 1.0, -1e6, Ks, 0.5, 1e-4, 20.0, 1.0, -6e-20));
 
         // English: thickness in ft, pressure in psf, 1 Pa = 0.0208854 psf
