@@ -16,7 +16,7 @@ internal static class ConductivityModels
 
     public static Double ErfcCumulative(Double waterPressure, Double saturatedVolWaterContent, Double residualVolWaterContent, Double medianPressure, Double sigma, Double pressureLimit)
     {
-        var threshold = Math.Pow(-Math.Abs(pressureLimit), 1.0 - saturatedVolWaterContent / residualVolWaterContent);
+        var threshold = -Math.Pow(Math.Abs(pressureLimit), 1.0 - saturatedVolWaterContent / residualVolWaterContent);
 
         if (waterPressure >= threshold)
             return saturatedVolWaterContent;
@@ -41,7 +41,7 @@ internal static class ConductivityModels
 
     public static Double ConductivityTerm(Double waterPressure, Double saturatedVolWaterContent, Double residualVolWaterContent, Double medianPressure, Double sigma, Double pressureLimit, Double saturatedHydraulicConductivity, Double parameterL)
     {
-        var threshold = Math.Pow(-Math.Abs(pressureLimit), 1.0 - saturatedVolWaterContent / residualVolWaterContent);
+        var threshold = -Math.Pow(Math.Abs(pressureLimit), 1.0 - saturatedVolWaterContent / residualVolWaterContent);
 
         if (waterPressure >= threshold)
             return saturatedHydraulicConductivity;

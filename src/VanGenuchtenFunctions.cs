@@ -40,11 +40,11 @@ internal static class VanGenuchtenFunctions
     public static Double VanGenuchtenVelocity(String form, Double waterPressure, Double saturatedVolWaterContent, Double residualVolWaterContent, Double parameterAlpha, Double parameterN, Double saturatedHydraulicConductivity, Double parameterL, Double gradientX, Double gradientY, Double formDragConstant, Double temperature)
     {
         var gradPressure = Math.Sqrt(Math.Pow(gradientX, 2.0) + Math.Pow(gradientY, 2.0));
+        var hydraulicConductivity = VanGenuchtenConductivity(waterPressure, saturatedVolWaterContent, residualVolWaterContent, parameterAlpha, parameterN, saturatedHydraulicConductivity, parameterL);
 
         if (gradPressure <= 1e-08)
-            return saturatedHydraulicConductivity;
+            return hydraulicConductivity;
 
-        var hydraulicConductivity = VanGenuchtenConductivity(waterPressure, saturatedVolWaterContent, residualVolWaterContent, parameterAlpha, parameterN, saturatedHydraulicConductivity, parameterL);
         var dragCoefficient = formDragConstant * Math.Sqrt(WaterProperties.WaterDensity(form, temperature) / (PhysicalConstants.GravityAcceleration(form) * WaterProperties.WaterViscosity(form, temperature)));
 
         return (-1.0 + Math.Sqrt(1.0 + 4.0 * Math.Pow(hydraulicConductivity, 1.5) * dragCoefficient * gradPressure))

@@ -36,6 +36,9 @@ public class AddInTests
         };
     }
 
+    // at -100: alpha * pressure = 0.5, Se = 1.25^-0.5, K = Ks Se^0.5 (1 - (1 - Se^2)^0.5)^2
+    static readonly Double Darcy = 1e-3 * Math.Pow(0.8, 0.25) * Math.Pow(1.0 - Math.Sqrt(0.2), 2.0);
+
     [Fact]
     public void NonDarcyConductivityIsBelowTheDarcyConductivityItHandsBack()
     {
@@ -43,19 +46,17 @@ public class AddInTests
         function.SetParam(DataParamType.eWaterGradientX, 0.6);
         function.SetParam(DataParamType.eWaterGradientY, 0.8);
 
-        // alpha * pressure = 0.5, Se = 1.25^-0.5, K = Ks Se^0.5 (1 - (1 - Se^2)^0.5)^2
-        var darcy = 1e-3 * Math.Pow(0.8, 0.25) * Math.Pow(1.0 - Math.Sqrt(0.2), 2.0);
         var result = function.Calculate(-100.0);
 
-        Assert.Equal(darcy, function.GetParam(DataParamType.eCustomParam1), 15);
-        Assert.True(result < darcy);
+        Assert.Equal(Darcy, function.GetParam(DataParamType.eCustomParam1), 15);
+        Assert.True(result < Darcy);
     }
 
     [Fact]
-    public void NonDarcyConductivityWithoutGradientIsSaturated()
+    public void NonDarcyConductivityWithoutGradientIsDarcy()
     {
         var function = NonDarcy();
 
-        Assert.Equal(1e-3, function.Calculate(-100.0));
+        Assert.Equal(Darcy, function.Calculate(-100.0), 15);
     }
 }
