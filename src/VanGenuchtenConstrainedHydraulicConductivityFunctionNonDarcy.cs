@@ -4,7 +4,7 @@ using System;
 [Label("van Genuchten (Constrained) - Hydraulic Conductivity Function (Non-Darcy)")]
 public class VanGenuchtenConstrainedHydraulicConductivityFunctionNonDarcy : ShallowContext
 {
-    readonly String alogirithm;
+    readonly String algorithm;
     [Label("Saturated Volumetric Water Content")]
     public Double saturatedVolWaterContent;
 
@@ -31,7 +31,7 @@ public class VanGenuchtenConstrainedHydraulicConductivityFunctionNonDarcy : Shal
 
     public VanGenuchtenConstrainedHydraulicConductivityFunctionNonDarcy()
     {
-        alogirithm = Document.Get("HydraulicConductivityFunctionNonDarcyAlgorithm");
+        algorithm = Document.Get("HydraulicConductivityFunctionNonDarcyAlgorithm");
     }
 
     public Double Calculate(Double waterPressure)
@@ -51,7 +51,7 @@ public class VanGenuchtenConstrainedHydraulicConductivityFunctionNonDarcy : Shal
             gradientY = 0;
         }
 
-        return VanGenuchtenFunctions.VanGenuchtenVelocity(alogirithm, waterPressure, saturatedVolWaterContent,
+        return VanGenuchtenFunctions.VanGenuchtenVelocity(algorithm, waterPressure, saturatedVolWaterContent,
                residualVolWaterContent, parameterAlpha, parameterN, saturatedHydraulicConductivity,
                parameterL, gradientX, gradientY, formDragConstant, temperature);
     }
