@@ -1,4 +1,4 @@
-using msrvRootFind = MathNet.Numerics.RootFinding.Brent;
+using MathNet.Numerics.RootFinding;
 using System;
 
 internal static class MixtureProperties
@@ -15,7 +15,7 @@ internal static class MixtureProperties
 			P /= 1.94032033;
 		}
 
-		Soln = msrvRootFind.FindRoot(
+		Soln = Brent.FindRoot(
 			(sw) => 0.3082482282795328 * (P / WaterProperties.WaterDensity("Kelvin", BrineDensity(T, sw))) - sw,
 			0.0,
 			1.0,
