@@ -95,6 +95,6 @@ internal static class ConductivityModels
         if (unitSystem == "English")
             factor = 1.0;
 
-        return factor * (-hamakerConstant / (18.84955592153876 * Math.Pow(filmThickness, 3.0)));
+        return factor * (-hamakerConstant / (6.0 * Math.PI * Math.Pow(filmThickness, 3.0)));
     }
 }

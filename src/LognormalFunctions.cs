@@ -50,13 +50,11 @@ internal static class LognormalFunctions
         var lowerBound = Math.Log(Math.Abs(waterPressure));
         var upperBound = Math.Log(Math.Abs(pressureLimit));
         var fullLowerBound = Math.Log(Math.Abs(-0.001));
-        var fullUpperBound = Math.Log(Math.Abs(pressureLimit));
 
-        Func<double, double> integrandLow = x => ConductivityDerivative(x, saturatedVolWaterContent, residualVolWaterContent, medianPressure, sigma, pressureLimit);
-        Func<double, double> integrandHigh = x => ConductivityDerivative(x, saturatedVolWaterContent, residualVolWaterContent, medianPressure, sigma, pressureLimit);
+        Func<double, double> integrand = x => ConductivityDerivative(x, saturatedVolWaterContent, residualVolWaterContent, medianPressure, sigma, pressureLimit);
 
         return saturatedHydraulicConductivity
                * Math.Pow(LognormalSaturation(waterPressure, 0.0, saturatedVolWaterContent, residualVolWaterContent, medianPressure, sigma, pressureLimit) / saturatedVolWaterContent, parameterL)
-               * Math.Pow(SimpsonRule.IntegrateComposite(integrandLow, lowerBound, upperBound, 100) / SimpsonRule.IntegrateComposite(integrandHigh, fullLowerBound, fullUpperBound, 100), 2.0);
+               * Math.Pow(SimpsonRule.IntegrateComposite(integrand, lowerBound, upperBound, 100) / SimpsonRule.IntegrateComposite(integrand, fullLowerBound, upperBound, 100), 2.0);
     }
 }

@@ -22,8 +22,7 @@ public class VanGenuchtenConstrainedVolumetricWaterContentFunction : ShallowCont
     public Double Calculate(Double waterPressure)
     {
         double m = 1.0 - 1.0 / parameterN;
-        double n = parameterN;
         return VanGenuchtenFunctions.VanGenuchtenSaturation(waterPressure, soilStructureCompressibility, saturatedVolWaterContent,
-                                   residualVolWaterContent, parameterAlpha, m, n);
+                                   residualVolWaterContent, parameterAlpha, m, parameterN);
     }
 }
